@@ -182,7 +182,7 @@ namespace subst_FE
             try
             {
                 bool AddDrive = true;   // 追加可能かどうか
-                Boolean bReMap;
+                Boolean bReMap = true;
                 // The first attempt passes false for remap. A letter already bound to another path
                 // then comes back as ANOTHER_PATH_MAPPED instead of being overwritten, and only
                 // the user's Yes turns remap on.
@@ -223,8 +223,9 @@ namespace subst_FE
                         case DriveCtrl.DRIVE_MAP_RESULT.ANOTHER_PATH_MAPPED:
                             // Silent calls come from the registry restore at load, and they never
                             // replace a mapping that already exists. The drive keeps its current
-                            // path and nothing is added.
-                            if (showMessage == false)
+                            // path and nothing is added. After the user's No, the second result
+                            // ends the loop here too, and the row added below keeps the current path.
+                            if (showMessage == false || bReMap == false)
                             {
                                 AddDrive = false;
                                 break;
@@ -454,10 +455,12 @@ namespace subst_FE
                 List<SubstWrapper.SubstInfo> list_substInfo = SubstWrapper.SubstGetEnumDrive(); // 存在している物も含めて
                 while( listBoxDrive.SelectedItems.Count > 0 )
                 {
-                    // SelectedIndex is the first selected row. Removing it drops it from
-                    // SelectedItems, so the loop ends once every selected row is gone.
-                    int nDelDrive = listBoxDrive.SelectedIndex; // 削除するインデックス
-                    DriveCtrl dctrl = (DriveCtrl)listBoxDrive.SelectedItem; // 同上
+                    // The last selected row goes first: Mono's ListBox does not shift the
+                    // selected indices after a removed row, so the rows above it stay right.
+                    // Removing it drops it from SelectedItems, so the loop ends once every
+                    // selected row is gone.
+                    int nDelDrive = listBoxDrive.SelectedIndices[listBoxDrive.SelectedIndices.Count - 1]; // 削除するインデックス
+                    DriveCtrl dctrl = (DriveCtrl)listBoxDrive.Items[nDelDrive]; // 同上
                     // 物理ドライブが存在しているか探す
                     int i = 0;
                     for (; i < list_substInfo.Count; i++)
