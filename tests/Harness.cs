@@ -65,7 +65,7 @@ namespace subst_FE.Tests
     }
 
     // action を実行し、その間に開いたモーダルダイアログを順に記録して answers で閉じる。
-    // 記録は "タイトル: 本文"、編集ダイアログは "ドライブの設定: 文字 パス"。
+    // 記録は "タイトル: 本文"、編集ダイアログは "ドライブの設定: 文字 パス"。answers が尽きた後は Yes で閉じる。
     protected static List<string> Answer(Action action, params Func<Form, DialogResult>[] answers) {
       var shown = new List<string>();
       var seen = new HashSet<Form>();
@@ -76,7 +76,7 @@ namespace subst_FE.Tests
             var dialog = f as EditDriveDialog;
             shown.Add(f.Text + ": " + (text != null ? text.GetValue(f) : dialog != null
               ? string.Concat(Get<ComboBox>(dialog, "comboBoxDriveLetter").Items.Cast<char>()) + " " + dialog.GetPhysicalPath() : ""));
-            f.DialogResult = shown.Count <= answers.Length ? answers[shown.Count - 1](f) : DialogResult.Cancel;
+            f.DialogResult = shown.Count <= answers.Length ? answers[shown.Count - 1](f) : DialogResult.Yes;
           }
         };
         timer.Start();
