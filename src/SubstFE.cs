@@ -75,6 +75,9 @@ namespace subst_FE
             // InitializeComponent runs first. Reading this.Handle below then creates the window
             // handle so the system menu can be fetched.
             InitializeComponent();
+            // Mono's NotifyIcon(IContainer) does not add itself to the container, so the tray icon
+            // is added here to be disposed with the form (on Windows this is a no-op).
+            components.Add(notifyIcon1);
 
             // 閉じる(x)ボタンの無効化
             IntPtr hMenu = GetSystemMenu( this.Handle, 0 );

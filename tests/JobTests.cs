@@ -147,9 +147,12 @@ namespace subst_FE.Tests
       Assert.Equal(new[] { "確認: 終了してもよいですか?" }, Answer(() => Call(form, "buttonQuit_Click", form, EventArgs.Empty), Reply(DialogResult.No)));
       Assert.False(form.IsDisposed);
 
+      bool trayIconGone = false;
+      Get<NotifyIcon>(form, "notifyIcon1").Disposed += (s, e) => trayIconGone = true;
       Answer(() => Call(form, "buttonQuit_Click", form, EventArgs.Empty), Reply(DialogResult.Yes));
 
       Assert.True(form.IsDisposed);
+      Assert.True(trayIconGone);
       using (var key = Registry.CurrentUser.OpenSubKey(REG_KEY + @"\0")) {
         Assert.Equal("E", key.GetValue("Drive"));
       }
