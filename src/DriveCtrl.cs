@@ -78,6 +78,9 @@ namespace subst_FE
     static extern IntPtr SHGetFileInfo( string pszPath, uint dwFileAttributes,
                                        ref SHFILEINFO psfi, uint cbSizeFileInfo, uint uFlags);
 
+    [DllImport( "user32.dll" )]
+    static extern bool DestroyIcon( IntPtr hIcon );
+
     [DllImport( "kernel32.dll", SetLastError = true )]
     static extern bool SetVolumeLabel( string lpRootPathName, string lpVolumeName );
 
@@ -93,6 +96,9 @@ namespace subst_FE
      if ( hResult != IntPtr.Zero ) {
         Icon largeIcon = System.Drawing.Icon.FromHandle( shinfo.hIcon );
         ret = largeIcon.ToBitmap();
+        // FromHandle does not own the handle, so the shell's icon is destroyed here
+        largeIcon.Dispose();
+        DestroyIcon( shinfo.hIcon );
      }
      else {
        ret = subst_FE.Properties.Resources.ImageNoIconDrive;

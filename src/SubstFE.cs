@@ -243,7 +243,8 @@ namespace subst_FE
                             }
                             // When the letter is already listed, the existing row is re-bound in
                             // place, so the list gets no second row for that letter. Otherwise the
-                            // new item is added now, before its second result is checked.
+                            // new item is added now, unless its second result adds it on the next
+                            // pass (a correct mapping or a rejected path).
                             if (in_list)
                             {
                                 res = old_dctrl_info.SetDrive(driveLetter, physicalPath, bReMap);
@@ -251,7 +252,10 @@ namespace subst_FE
                             else
                             {
                                 res = new_dctrl_info.SetDrive(driveLetter, physicalPath, bReMap);
-                                listBoxDrive.Items.Add(new_dctrl_info);
+                                if (res != DriveCtrl.DRIVE_MAP_RESULT.PATH_MAPPED_CORRECTLY && res != DriveCtrl.DRIVE_MAP_RESULT.INVALID_PATH_SPECIFIED)
+                                {
+                                    listBoxDrive.Items.Add(new_dctrl_info);
+                                }
                             }
                             break;
                         // 指定した物理パスが不正の場合
@@ -381,6 +385,7 @@ namespace subst_FE
                     res = AddDriveSub( edvdlg.GetDriveLetter(), edvdlg.GetPhysicalPath(), true );
                 }
             }
+            edvdlg.Dispose();
 
             return res;
         }
@@ -428,6 +433,7 @@ namespace subst_FE
             e.Graphics.DrawImage( dctrl.iconData, e.Bounds.X+10, e.Bounds.Y+(LISTBOX_ITEM_HEIGHT-dctrl.iconData.Height)/2);   // 画像（アイコン）分ずらす
             e.Graphics.DrawString("物理パス： " + dctrl.physicalPath, e.Font, brush, e.Bounds.X + dctrl.iconData.Width + 20, e.Bounds.Y + (LISTBOX_ITEM_HEIGHT - dctrl.iconData.Height) / 2 );
             e.Graphics.DrawString("⇒ 仮想ドライブ： " + dctrl.driveLetter + ":\\", e.Font, brush, e.Bounds.X + dctrl.iconData.Width + 20, e.Bounds.Y + 20 );
+            brush.Dispose();
 
             // エラーの場合はエラーアイコンを表示する
             if(DriveCtrl.DRIVE_PATH_STATE.PATH_MAPPED != dctrl.driveMapState)
@@ -597,9 +603,10 @@ namespace subst_FE
                 {
                     // Exceptions stop here. res keeps NO_DRIVELETTER_ENABLE unless SetDrive had
                     // already returned.
-                    Console.WriteLine(exc.Message);
+                    MessageBox.Show(exc.Message, "error", MessageBoxButtons.OK);
                 }
             }
+            edvdlg.Dispose();
             return res;
         }
 
@@ -1006,14 +1013,18 @@ namespace subst_FE
                         DriveCtrl dctrl_info = (DriveCtrl)listBoxDrive.SelectedItem;
                         if (DriveCtrl.DRIVE_PATH_STATE.PATH_MAPPED != dctrl_info.GetDrive().driveMapState)
                         {
+                            // 選択中の行のエラーアイコンの座標 (listBoxDrive_DrawItem と同じ計算)
+                            Rectangle rect = listBoxDrive.GetItemRectangle(listBoxDrive.SelectedIndex);
+                            ERROR_EXCLAMATION_ICON_POS_X = rect.Width - Properties.Resources.Exclamation.Width - 10;
+                            ERROR_EXCLAMATION_ICON_POS_Y = rect.Y + (LISTBOX_ITEM_HEIGHT - Properties.Resources.Exclamation.Height) / 2;
                             // Only a click strictly inside the box counts; the edges are excluded.
                             if(ERROR_EXCLAMATION_ICON_POS_X < e.Location.X)
                             {
-                                if(ERROR_EXCLAMATION_ICON_POS_X + dctrl_info.GetDrive().iconData.Size.Width > e.Location.X)
+                                if(ERROR_EXCLAMATION_ICON_POS_X + Properties.Resources.Exclamation.Width > e.Location.X)
                                 {
                                     if(ERROR_EXCLAMATION_ICON_POS_Y < e.Location.Y )
                                     {
-                                        if(ERROR_EXCLAMATION_ICON_POS_Y + dctrl_info.GetDrive().iconData.Size.Height > e.Location.Y )
+                                        if(ERROR_EXCLAMATION_ICON_POS_Y + Properties.Resources.Exclamation.Height > e.Location.Y )
                                         {
                                             // OKクリック
                                             ShowErrorMessage();

@@ -47,16 +47,18 @@ namespace subst_FE
         // For example, 'X' and C:\work give the arguments: X: "C:\work"
         psInfo.Arguments = driveLetter + ": \"" + path + "\"";
 
-        var piSubst     = Process.Start(psInfo);
-        // Output is read to the end before WaitForExit, so the child cannot block on a full pipe.
-        var outputSubst = piSubst.StandardOutput.ReadToEnd();
-        piSubst.WaitForExit();
-
-         // エラーチェック
-        if (piSubst.ExitCode != 0)
+        using (var piSubst = Process.Start(psInfo))
         {
-            // エラーメッセージをそのまま投げる
-            throw new System.SystemException( outputSubst );
+            // Output is read to the end before WaitForExit, so the child cannot block on a full pipe.
+            var outputSubst = piSubst.StandardOutput.ReadToEnd();
+            piSubst.WaitForExit();
+
+             // エラーチェック
+            if (piSubst.ExitCode != 0)
+            {
+                // エラーメッセージをそのまま投げる
+                throw new System.SystemException( outputSubst );
+            }
         }
      }
 
@@ -69,14 +71,17 @@ namespace subst_FE
        ProcessStartInfo psInfo = substSetup();
        psInfo.Arguments = "";
 
-       var piSubst        = Process.Start(psInfo);
-       var outputSubst    = piSubst.StandardOutput.ReadToEnd();
-       piSubst.WaitForExit();
-         // エラーチェック
-       if (piSubst.ExitCode != 0)
+       string outputSubst;
+       using (var piSubst = Process.Start(psInfo))
        {
-         // エラーメッセージをそのまま投げる
-         throw new System.SystemException( outputSubst );
+         outputSubst    = piSubst.StandardOutput.ReadToEnd();
+         piSubst.WaitForExit();
+           // エラーチェック
+         if (piSubst.ExitCode != 0)
+         {
+           // エラーメッセージをそのまま投げる
+           throw new System.SystemException( outputSubst );
+         }
        }
 
        List<SubstInfo> ret   = new List<SubstInfo>();
@@ -132,15 +137,17 @@ namespace subst_FE
         // "/d" removes the mapping.
         psInfo.Arguments = driveLetter + ": /d";
 
-        var piSubst     = Process.Start(psInfo);
-        var outputSubst = piSubst.StandardOutput.ReadToEnd();
-        piSubst.WaitForExit();
-
-         // エラーチェック
-        if (piSubst.ExitCode != 0)
+        using (var piSubst = Process.Start(psInfo))
         {
-            // エラーメッセージをそのまま投げる
-            throw new System.SystemException( outputSubst );
+            var outputSubst = piSubst.StandardOutput.ReadToEnd();
+            piSubst.WaitForExit();
+
+             // エラーチェック
+            if (piSubst.ExitCode != 0)
+            {
+                // エラーメッセージをそのまま投げる
+                throw new System.SystemException( outputSubst );
+            }
         }
      }
   };

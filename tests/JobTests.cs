@@ -129,10 +129,12 @@ namespace subst_FE.Tests
     public void ErrorIconShowsSubstsMessage() {
       var form = Start();
       Call(form, "AddDriveSub", 'F', "/no/such/folder", false);
+      Call(form, "AddDriveSub", 'G', "/no/such/other", false);
       var list = Get<ListBox>(form, "listBoxDrive");
       list.SelectedIndex = 0;
       list.Refresh();
-      int x = Get<int>(form, "ERROR_EXCLAMATION_ICON_POS_X"), y = Get<int>(form, "ERROR_EXCLAMATION_ICON_POS_Y");
+      // 最後に描かれたのは G の行: 選択中の F のアイコンはその一行上
+      int x = Get<int>(form, "ERROR_EXCLAMATION_ICON_POS_X"), y = Get<int>(form, "ERROR_EXCLAMATION_ICON_POS_Y") - list.ItemHeight;
 
       var shown = Answer(() => Call(form, "listBoxDrive_MouseDown", list, new MouseEventArgs(MouseButtons.Left, 1, x + 5, y + 5, 0)), Reply(DialogResult.OK));
 

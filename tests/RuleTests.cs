@@ -72,8 +72,18 @@ namespace subst_FE.Tests
         add(b, new[] { DialogResult.Yes, DialogResult.OK }));
       Assert.Equal(b, Substs()['B']);
 
+      // 再設定の確認中に割り当てが外れても、使えないパスへ再設定しても、行は一つ
+      SubstWrapper.SubstSetDrive('C', a);
+      Answer(() => Call(form, "AddDrive", b), Enter(b), f => { SubstWrapper.SubstDelDrive('C'); return DialogResult.Yes; });
+      Assert.Equal(b, Substs()['C']);
+      Assert.Single(Rows(form), r => r.GetDriveLetter() == 'C');
+      SubstWrapper.SubstSetDrive('D', a);
+      Assert.Equal(new[] { "再設定確認: このドライブはすでに使用されています。再設定しますか？", "error: この物理パスは使用できません" },
+        add("/no/such/folder", new[] { DialogResult.Yes, DialogResult.OK }));
+      Assert.Single(Rows(form), r => r.GetDriveLetter() == 'D');
+
       Assert.Equal(new[] { "error: この物理パスは使用できません" }, add("", new[] { DialogResult.OK }));
-      Assert.Equal(DriveCtrl.DRIVE_PATH_STATE.CANT_MAP_PATH, Rows(form).Single(r => r.GetDriveLetter() == 'C').GetDrive().driveMapState);
+      Assert.Equal(DriveCtrl.DRIVE_PATH_STATE.CANT_MAP_PATH, Rows(form).Single(r => r.GetDriveLetter() == 'E').GetDrive().driveMapState);
     }
 
     [Fact]
