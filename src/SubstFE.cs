@@ -94,7 +94,7 @@ namespace subst_FE
             foreach (string s in cm)
             {
                 // オプションで起動
-                if ("-S" == s)
+                if (Program.STARTUP_FLG == s)
                 {
                     // The timer's 1000 ms tick comes after SubstFE_Load. By then the resident
                     // checkbox already holds the value read from the registry.
@@ -791,7 +791,7 @@ namespace subst_FE
                 driveInfo.Close( );
             }
             // 常駐設定
-            bool resident = basekey.GetValue(REG_STARTUP_RESIDENT, false).ToString() == true.ToString();
+            bool resident = basekey.GetValue(REG_STARTUP_RESIDENT, REG_STARTUP_RESIDENT_DEFAULT).ToString() == true.ToString();
             checkBoxResident.Checked = resident;
             
             basekey.Close( );
@@ -803,7 +803,7 @@ namespace subst_FE
         private void SetRegDriveInfo( )
         {
             // レジストリの作成
-            Microsoft.Win32.RegistryKey basekey = Microsoft.Win32.Registry.CurrentUser.CreateSubKey( @"Software\Example Vendor\Subst_FE\DriveInfo" );
+            Microsoft.Win32.RegistryKey basekey = Microsoft.Win32.Registry.CurrentUser.CreateSubKey( REG_MAIN_KEY + REG_DRIVE_INFO );
 
             //レジストリに値とドライブ数を書き込む
             basekey.SetValue(REG_DRIVE_NUN, listBoxDrive.Items.Count);
@@ -817,7 +817,7 @@ namespace subst_FE
                 dctrl_info = ( DriveCtrl)listBoxDrive.Items[i];
 
                 //「物理パス」と「仮想ドライブ」を記録する
-                Microsoft.Win32.RegistryKey driveInfo = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(@"Software\Example Vendor\Subst_FE\DriveInfo\" + i.ToString() );
+                Microsoft.Win32.RegistryKey driveInfo = Microsoft.Win32.Registry.CurrentUser.CreateSubKey( REG_MAIN_KEY + REG_DRIVE_INFO + @"\" + i.ToString() );
                 driveInfo.SetValue( REG_DRIVE_LETTER, dctrl_info.GetDrive().driveLetter.ToString() );
                 driveInfo.SetValue( REG_PHYSICAL_PATH, dctrl_info.GetDrive().physicalPath );
 
@@ -1149,7 +1149,7 @@ namespace subst_FE
                     // ショートカットのリンク先
                     shortCut.TargetPath = Application.ExecutablePath;
                     // 起動時の引数
-                    shortCut.Arguments = "-S";
+                    shortCut.Arguments = Program.STARTUP_FLG;
                     // ショートカットファイル作成！
                     shortCut.Save();
                 }
