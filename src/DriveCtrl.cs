@@ -122,8 +122,7 @@ namespace subst_FE
         driveSetInfo.driveMapState = DRIVE_PATH_STATE.PATH_MAPPED;
         driveSetInfo.iconData      = MakeDriveIcon(dL);
 
-        var tmpDriveInfo   = new DriveInfo(dL.ToString());
-        driveSetInfo.volumeLabel   = tmpDriveInfo.VolumeLabel;
+        driveSetInfo.volumeLabel   = new DriveInfo(dL.ToString()).VolumeLabel;
       }
       catch ( System.SystemException e ) {
         // 内部で発生したのは投げる
@@ -189,7 +188,7 @@ namespace subst_FE
            driveSetInfo.physicalPath  = pP;
            driveSetInfo.driveMapState = DRIVE_PATH_STATE.CANT_MAP_PATH;
            driveSetInfo.iconData      = subst_FE.Properties.Resources.ImageBrokenDrive;
-           driveSetInfo.errorMessage  = e.Message.ToString();
+           driveSetInfo.errorMessage  = e.Message;
            Console.WriteLine( driveSetInfo.errorMessage );
          }
        }

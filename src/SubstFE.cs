@@ -88,10 +88,9 @@ namespace subst_FE
             m_bClose = false; // 終了フラグ OFF
 
             // 起動直後に常駐するかどうか
-            string[] cm = Environment.GetCommandLineArgs();
             // The match is exact and case-sensitive. "-S" is the argument the startup shortcut is
             // saved with, and the first element is the executable path, which never equals it.
-            foreach (string s in cm)
+            foreach (string s in Environment.GetCommandLineArgs())
             {
                 // オプションで起動
                 if (Program.STARTUP_FLG == s)
@@ -164,7 +163,7 @@ namespace subst_FE
             DriveCtrl new_dctrl_info = new DriveCtrl();
 
             // もしリストに既にあればこっちで持っておく
-            DriveCtrl old_dctrl_info = new DriveCtrl();
+            DriveCtrl old_dctrl_info = null;
 
             // 渡された情報でドライブを紐付けてみます
             // 他に同じドライブ文字に紐付けられていないかを調べたいときは new_dctrl_info は使わない
@@ -813,8 +812,7 @@ namespace subst_FE
             // loop in GetRegDriveInfo.
             for( int i = 0; i < listBoxDrive.Items.Count; i++ )
             {
-                DriveCtrl dctrl_info = new DriveCtrl( );
-                dctrl_info = ( DriveCtrl)listBoxDrive.Items[i];
+                DriveCtrl dctrl_info = (DriveCtrl)listBoxDrive.Items[i];
 
                 //「物理パス」と「仮想ドライブ」を記録する
                 Microsoft.Win32.RegistryKey driveInfo = Microsoft.Win32.Registry.CurrentUser.CreateSubKey( REG_MAIN_KEY + REG_DRIVE_INFO + @"\" + i.ToString() );
@@ -1099,8 +1097,7 @@ namespace subst_FE
             // スタートアップフォルダへのパス
             string sFolder = Environment.GetFolderPath(Environment.SpecialFolder.Startup);
             // スタートアップフォルダのショートカットのフルパス
-            string ShotCutPath = sFolder + @"\" + Application.ProductName + @".lnk";
-            return ShotCutPath;
+            return sFolder + @"\" + Application.ProductName + @".lnk";
         }
 
         /// <summary>
