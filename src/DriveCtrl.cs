@@ -33,7 +33,7 @@ namespace subst_FE
       public char             driveLetter;                       // Target Drive Letter
       public string           physicalPath;                      // Target Physical path
       public string           volumeLabel;                       // Target Volume Label
-      public string           currentVolumeLavel;                // Current(last) Volume Label
+      public string           currentVolumeLabel;                // Current(last) Volume Label
       public string           currentPhysicalPath;               // Current(last) Physical path
       public DRIVE_PATH_STATE driveMapState;                        // Mapping state of the drive set
       public string           errorMessage;                      // Error Message when mapping fails
@@ -51,7 +51,7 @@ namespace subst_FE
       driveSetInfo.physicalPath     = null;
       driveSetInfo.volumeLabel      = null;
       driveSetInfo.currentPhysicalPath = null;
-      driveSetInfo.currentVolumeLavel = null;
+      driveSetInfo.currentVolumeLabel = null;
       driveSetInfo.errorMessage     = null;
       driveSetInfo.iconData         = subst_FE.Properties.Resources.ImageNoIconDrive;
     }
@@ -84,13 +84,13 @@ namespace subst_FE
     [DllImport( "kernel32.dll", SetLastError = true )]
     static extern bool SetVolumeLabel( string lpRootPathName, string lpVolumeName );
 
-   private Image MakeDriveIcon( char dL ) {
+   private Image MakeDriveIcon( char driveLetter ) {
      Image ret;
 
      SHFILEINFO shinfo = new SHFILEINFO();
      // Asks for the icon of the drive root, such as "X:\". SHGFI_ICON alone gives the large icon,
      // because SHGFI_LARGEICON is zero.
-     IntPtr hResult = SHGetFileInfo( (dL + ":\\"), 0,
+     IntPtr hResult = SHGetFileInfo( (driveLetter + ":\\"), 0,
                                               ref shinfo, (uint)Marshal.SizeOf( shinfo ),
                                               SHGFI_ICON );
      if ( hResult != IntPtr.Zero ) {
@@ -111,18 +111,18 @@ namespace subst_FE
     /// mapping. The state is set to PATH_MAPPED before the icon and label are read. If DriveInfo
     /// throws, SetDrive's catch replaces the state with CANT_MAP_PATH.
     /// </summary>
-    private void SetDriveSub(char dL,string pP,bool doSubst) {
+    private void SetDriveSub(char driveLetter,string physicalPath,bool doSubst) {
       try {
         SetDefault();
-        driveSetInfo.driveLetter   = Char.ToUpper(dL);
-        driveSetInfo.physicalPath  = pP;
+        driveSetInfo.driveLetter   = Char.ToUpper(driveLetter);
+        driveSetInfo.physicalPath  = physicalPath;
         if (doSubst) {
-          SubstWrapper.SubstSetDrive(dL,pP);
+          SubstWrapper.SubstSetDrive(driveLetter,physicalPath);
         }
         driveSetInfo.driveMapState = DRIVE_PATH_STATE.PATH_MAPPED;
-        driveSetInfo.iconData      = MakeDriveIcon(dL);
+        driveSetInfo.iconData      = MakeDriveIcon(driveLetter);
 
-        driveSetInfo.volumeLabel   = new DriveInfo(dL.ToString()).VolumeLabel;
+        driveSetInfo.volumeLabel   = new DriveInfo(driveLetter.ToString()).VolumeLabel;
       }
       catch ( System.SystemException e ) {
         // 内部で発生したのは投げる
@@ -131,10 +131,10 @@ namespace subst_FE
     }
 
     // Return value indicates setting result
-    public DRIVE_MAP_RESULT SetDrive( char dL,string pP, bool bSetForce )
+    public DRIVE_MAP_RESULT SetDrive( char driveLetter,string physicalPath, bool bSetForce )
     {
        // A non-letter throws instead of returning INVALID_DRIVE_SPECIFIED.
-       if( !Char.IsLetter(dL) ) {
+       if( !Char.IsLetter(driveLetter) ) {
          throw new System.SystemException("Invalid Drive Letter in SetDrive");
        }
 
@@ -143,24 +143,24 @@ namespace subst_FE
        DRIVE_MAP_RESULT ret = DRIVE_MAP_RESULT.INVALID_PATH_SPECIFIED;
 
        if ((driveSetInfo.driveMapState != DRIVE_PATH_STATE.NO_PATH_MAPPED) &&
-              (Char.ToUpper(driveSetInfo.driveLetter) != Char.ToUpper(dL)) ) {
+              (Char.ToUpper(driveSetInfo.driveLetter) != Char.ToUpper(driveLetter)) ) {
          // このインスタンスのドライブレターでのアクセスのみ認める
          ret = DRIVE_MAP_RESULT.INVALID_DRIVE_SPECIFIED;
        }
        else {
          try
          {
-           string lastPhyPath = SubstWrapper.SubstGetDrive(dL);
+           string lastPhyPath = SubstWrapper.SubstGetDrive(driveLetter);
            // An empty string means the letter is not currently substituted.
            if (lastPhyPath.Length == 0) {
-             SetDriveSub(dL,pP,true);
+             SetDriveSub(driveLetter,physicalPath,true);
              ret = DRIVE_MAP_RESULT.PATH_MAPPED_CORRECTLY;
            }
-           else if (String.Compare(lastPhyPath,pP,true) == 0) {
+           else if (String.Compare(lastPhyPath,physicalPath,true) == 0) {
              // This must be compared before SetDriveSub overwrites physicalPath. A fresh instance
              // has a null path, so it gets SAME_PATH_MAPPED_BUT_DATA_WRONG.
-             int stat = String.Compare(driveSetInfo.physicalPath,pP,true);
-             SetDriveSub(dL,pP,false);
+             int stat = String.Compare(driveSetInfo.physicalPath,physicalPath,true);
+             SetDriveSub(driveLetter,physicalPath,false);
 
              if (stat == 0) {
                ret = DRIVE_MAP_RESULT.SAME_PATH_MAPPED;
@@ -172,20 +172,20 @@ namespace subst_FE
            else if (bSetForce) {
              // subst fails on a letter that is already substituted, so the old mapping is removed
              // first.
-             SubstWrapper.SubstDelDrive(dL);
-             SetDriveSub(dL,pP,true);
+             SubstWrapper.SubstDelDrive(driveLetter);
+             SetDriveSub(driveLetter,physicalPath,true);
              ret = DRIVE_MAP_RESULT.SPECIFIED_PATH_REMAPPED;
            }
            else {
-             // Records the path the drive actually points at, not pP.
-             SetDriveSub(dL,lastPhyPath,false);
+             // Records the path the drive actually points at, not physicalPath.
+             SetDriveSub(driveLetter,lastPhyPath,false);
              ret = DRIVE_MAP_RESULT.ANOTHER_PATH_MAPPED;
            }
          }
          catch ( System.SystemException e ) {
            SetDefault();
-           driveSetInfo.driveLetter   = Char.ToUpper(dL);
-           driveSetInfo.physicalPath  = pP;
+           driveSetInfo.driveLetter   = Char.ToUpper(driveLetter);
+           driveSetInfo.physicalPath  = physicalPath;
            driveSetInfo.driveMapState = DRIVE_PATH_STATE.CANT_MAP_PATH;
            driveSetInfo.iconData      = subst_FE.Properties.Resources.ImageBrokenDrive;
            driveSetInfo.errorMessage  = e.Message;

@@ -41,7 +41,7 @@ namespace subst_FE
         /// <summary>
         /// This holds how many numbered subkeys under DriveInfo are valid.
         /// </summary>
-        private const string REG_DRIVE_NUN = "DriveNum";        // ドライブ数
+        private const string REG_DRIVE_NUM = "DriveNum";        // ドライブ数
         private const string REG_DRIVE_LETTER = "Drive";        // ドライブ文字
         private const string REG_PHYSICAL_PATH = "Path";        // 物理パス
         private const string REG_STARTUP_RESIDENT = "StartupResident";              // スタートアップ時に常駐するフラグ
@@ -60,12 +60,12 @@ namespace subst_FE
         /// <summary>
         /// エラーの原因表示アイコンの左上X座標
         /// </summary>
-        private int ERROR_EXCLAMATION_ICON_POS_X;
+        private int m_nErrorIconPosX;
 
         /// <summary>
         /// エラーの原因表示アイコンの左上Y座標
         /// </summary>
-        private int ERROR_EXCLAMATION_ICON_POS_Y;
+        private int m_nErrorIconPosY;
 
         /// <summary>
         /// subst_FEメインダイアログのコンストラクタ
@@ -183,7 +183,7 @@ namespace subst_FE
             // ドライブに物理パスを紐付けてみて、問題がなければリストに追加
             try
             {
-                bool AddDrive = true;   // 追加可能かどうか
+                bool bContinue = true;   // 結果の処理を続けるかどうか
                 Boolean bReMap = true;
                 // The first attempt passes false for remap. A letter already bound to another path
                 // then comes back as ANOTHER_PATH_MAPPED instead of being overwritten, and only
@@ -192,7 +192,7 @@ namespace subst_FE
                 // Every case ends the loop except ANOTHER_PATH_MAPPED with showMessage true. In
                 // that case the second SetDrive result is switched on again, so that result gets
                 // its own message and list handling.
-                while (AddDrive)
+                while (bContinue)
                 {
                     switch (res)
                     {
@@ -202,7 +202,7 @@ namespace subst_FE
                         case DriveCtrl.DRIVE_MAP_RESULT.PATH_MAPPED_CORRECTLY:
                             // ドライブ登録成功のためリストに追加
                             listBoxDrive.Items.Add(new_dctrl_info);
-                            AddDrive = false;
+                            bContinue = false;
                             break;
                         // 指定したパスが既に登録されている場合
                         case DriveCtrl.DRIVE_MAP_RESULT.SAME_PATH_MAPPED:
@@ -211,7 +211,7 @@ namespace subst_FE
                             {
                                 MessageBox.Show("この物理パスはすでに登録されています。", "確認", MessageBoxButtons.OK);
                             }
-                            AddDrive = false;
+                            bContinue = false;
                             break;
                         // 指定したパスが既に登録されているが、登録されているドライブが異なっていたので修正した
                         case DriveCtrl.DRIVE_MAP_RESULT.SAME_PATH_MAPPED_BUT_DATA_WRONG:
@@ -219,7 +219,7 @@ namespace subst_FE
                             {
                                 MessageBox.Show("この物理パスはすでに登録されています。\n表示されていたパスが異なっていたため修正しました。", "確認", MessageBoxButtons.OK);
                             }
-                            AddDrive = false;
+                            bContinue = false;
                             break;
                         // 指定したドライブが既に別のパスで紐づけられている場合
                         case DriveCtrl.DRIVE_MAP_RESULT.ANOTHER_PATH_MAPPED:
@@ -229,7 +229,7 @@ namespace subst_FE
                             // ends the loop here too, and the row added below keeps the current path.
                             if (showMessage == false || bReMap == false)
                             {
-                                AddDrive = false;
+                                bContinue = false;
                                 break;
                             }
                             if (MessageBox.Show("このドライブはすでに使用されています。再設定しますか？", "再設定確認", MessageBoxButtons.YesNo) == DialogResult.Yes)
@@ -270,7 +270,7 @@ namespace subst_FE
                             {
                                 listBoxDrive.Items.Add(new_dctrl_info);
                             }
-                            AddDrive = false;
+                            bContinue = false;
                             break;
                         // 指定したドライブに別のパスを関連付けていたが再度紐付けを行った場合
                         // リストに登録する
@@ -279,7 +279,7 @@ namespace subst_FE
                             {
                                 MessageBox.Show("新しいパスに変更されました", "確認", MessageBoxButtons.OK);
                             }
-                            AddDrive = false;
+                            bContinue = false;
                             break;
 
                         // 指定したドライブが不正の場合
@@ -290,11 +290,11 @@ namespace subst_FE
                                 MessageBox.Show("このドライブは使用できません", "error", MessageBoxButtons.OK);
                             }
                             listBoxDrive.Items.Add(new_dctrl_info);
-                            AddDrive = false;
+                            bContinue = false;
                             break;
                         // その他、何か異常な状態
                         default:
-                            AddDrive = false;
+                            bContinue = false;
                             break;
                     }
                 }
@@ -438,9 +438,9 @@ namespace subst_FE
             if(DriveCtrl.DRIVE_PATH_STATE.PATH_MAPPED != dctrl.driveMapState)
             {
                 // エラーの原因表示アイコンの座標
-                ERROR_EXCLAMATION_ICON_POS_X = e.Bounds.Width - Properties.Resources.Exclamation.Width - 10;
-                ERROR_EXCLAMATION_ICON_POS_Y = e.Bounds.Y + (LISTBOX_ITEM_HEIGHT - Properties.Resources.Exclamation.Height) / 2;
-                e.Graphics.DrawIcon(Properties.Resources.Exclamation, ERROR_EXCLAMATION_ICON_POS_X, ERROR_EXCLAMATION_ICON_POS_Y);  // 画像を表示
+                m_nErrorIconPosX = e.Bounds.Width - Properties.Resources.Exclamation.Width - 10;
+                m_nErrorIconPosY = e.Bounds.Y + (LISTBOX_ITEM_HEIGHT - Properties.Resources.Exclamation.Height) / 2;
+                e.Graphics.DrawIcon(Properties.Resources.Exclamation, m_nErrorIconPosX, m_nErrorIconPosY);  // 画像を表示
             }
 
             // カーソルを表示する
@@ -758,7 +758,7 @@ namespace subst_FE
             string sValue;      // レジストリ値
             // DriveNum is written from an int, which SetValue stores as a DWORD, so the cast
             // holds. A missing value gives 0 and nothing is restored.
-            int driveMax = (int)basekey.GetValue( REG_DRIVE_NUN, 0 ); // ドライブ数
+            int driveMax = (int)basekey.GetValue( REG_DRIVE_NUM, 0 ); // ドライブ数
 
             for (int i = 0; i < driveMax; i++)
             {
@@ -805,7 +805,7 @@ namespace subst_FE
             Microsoft.Win32.RegistryKey basekey = Microsoft.Win32.Registry.CurrentUser.CreateSubKey( REG_MAIN_KEY + REG_DRIVE_INFO );
 
             //レジストリに値とドライブ数を書き込む
-            basekey.SetValue(REG_DRIVE_NUN, listBoxDrive.Items.Count);
+            basekey.SetValue(REG_DRIVE_NUM, listBoxDrive.Items.Count);
 
             // Subkeys 0 to Count-1 are overwritten. Higher-numbered subkeys left from an earlier,
             // longer list stay in the registry but are never read, because DriveNum bounds the
@@ -1013,16 +1013,16 @@ namespace subst_FE
                         {
                             // 選択中の行のエラーアイコンの座標 (listBoxDrive_DrawItem と同じ計算)
                             Rectangle rect = listBoxDrive.GetItemRectangle(listBoxDrive.SelectedIndex);
-                            ERROR_EXCLAMATION_ICON_POS_X = rect.Width - Properties.Resources.Exclamation.Width - 10;
-                            ERROR_EXCLAMATION_ICON_POS_Y = rect.Y + (LISTBOX_ITEM_HEIGHT - Properties.Resources.Exclamation.Height) / 2;
+                            m_nErrorIconPosX = rect.Width - Properties.Resources.Exclamation.Width - 10;
+                            m_nErrorIconPosY = rect.Y + (LISTBOX_ITEM_HEIGHT - Properties.Resources.Exclamation.Height) / 2;
                             // Only a click strictly inside the box counts; the edges are excluded.
-                            if(ERROR_EXCLAMATION_ICON_POS_X < e.Location.X)
+                            if(m_nErrorIconPosX < e.Location.X)
                             {
-                                if(ERROR_EXCLAMATION_ICON_POS_X + Properties.Resources.Exclamation.Width > e.Location.X)
+                                if(m_nErrorIconPosX + Properties.Resources.Exclamation.Width > e.Location.X)
                                 {
-                                    if(ERROR_EXCLAMATION_ICON_POS_Y < e.Location.Y )
+                                    if(m_nErrorIconPosY < e.Location.Y )
                                     {
-                                        if(ERROR_EXCLAMATION_ICON_POS_Y + Properties.Resources.Exclamation.Height > e.Location.Y )
+                                        if(m_nErrorIconPosY + Properties.Resources.Exclamation.Height > e.Location.Y )
                                         {
                                             // OKクリック
                                             ShowErrorMessage();

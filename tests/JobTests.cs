@@ -134,7 +134,7 @@ namespace subst_FE.Tests
       list.SelectedIndex = 0;
       list.Refresh();
       // 最後に描かれたのは G の行: 選択中の F のアイコンはその一行上
-      int x = Get<int>(form, "ERROR_EXCLAMATION_ICON_POS_X"), y = Get<int>(form, "ERROR_EXCLAMATION_ICON_POS_Y") - list.ItemHeight;
+      int x = Get<int>(form, "m_nErrorIconPosX"), y = Get<int>(form, "m_nErrorIconPosY") - list.ItemHeight;
 
       var shown = Answer(() => Call(form, "listBoxDrive_MouseDown", list, new MouseEventArgs(MouseButtons.Left, 1, x + 5, y + 5, 0)), Reply(DialogResult.OK));
 
